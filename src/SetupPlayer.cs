@@ -4,7 +4,7 @@ using UnityEngine.Networking;
 public class SetupPlayer : NetworkBehaviour
 {
 
-    [SyncVar]
+    [SyncVar(hook = "OnColorChange")]
     Color CarColor;
 
     Color TempColor;
@@ -35,6 +35,12 @@ public class SetupPlayer : NetworkBehaviour
     private void CmdColorChange(Color InColor)
     {
         //Set the player color then colour the player
+        CarColor = InColor;
+        GetComponent<CarControlls>().SetColor(InColor);
+    }
+
+    void OnColorChange(Color InColor)
+    {
         CarColor = InColor;
         GetComponent<CarControlls>().SetColor(InColor);
     }

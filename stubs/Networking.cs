@@ -9,6 +9,7 @@ public class NetworkBehaviour : MonoBehaviour
 
 public class SyncVarAttribute : System.Attribute
 {
+    public string hook;
 }
 
 public class CommandAttribute : System.Attribute

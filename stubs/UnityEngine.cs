@@ -182,15 +182,6 @@ public static class Random
 {
     static System.Random source = new();
 
-    // Hue, saturation and value each random in [0, 1], converted to RGB.
-    public static Color ColorHSV()
-    {
-        float h = source.NextSingle(), s = source.NextSingle(), v = source.NextSingle();
-        float Channel(float n)
-        {
-            float k = (n + h * 6) % 6;
-            return v - v * s * System.Math.Clamp(System.Math.Min(k, 4 - k), 0, 1);
-        }
-        return new Color(Channel(5), Channel(3), Channel(1), 1);
-    }
+    // A random opaque colour.
+    public static Color ColorHSV() => new Color(source.NextSingle(), source.NextSingle(), source.NextSingle(), 1);
 }

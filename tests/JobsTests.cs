@@ -54,6 +54,8 @@ public class JobsTests
         other.SendMessage("CmdColorChange", new Color(1, 0, 0, 1));
         other.SendMessage("Start");
         Assert.Equal(new Color(1, 0, 0, 1), other.GetComponent<Renderer>().material.color);
+        other.SendMessage("OnColorChange", new Color(0, 0, 1, 1));
+        Assert.Equal(new Color(0, 0, 1, 1), controls.Color);
         controls.ObToColor = new GameObject();
         controls.ObToColor.AddComponent<Renderer>();
         other.SendMessage("Awake");
